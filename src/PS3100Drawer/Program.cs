@@ -187,6 +187,8 @@ namespace PS3100Drawer
         return (int)ReturnErrorCode.NO_ARGUMENTS;
       }
 
+      Initilize();
+
       switch (action)
       {
         case (int)Action.OPEN_DRAWER_1:
